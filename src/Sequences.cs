@@ -1,0 +1,20 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Sequences : MonoBehaviour
+{
+    public Transform target;
+
+    private void Start()
+    {
+        Sequence mySequence = DOTween.Sequence();
+
+        mySequence.Append(target.DOMoveY(2, 1));
+        mySequence.Join(target.DORotate(new Vector3(0, 135, 0), 1));
+        mySequence.Append(target.DOScaleY(0.2f, 1));
+        // Duration() is 2 seconds here, because the Join runs alongside the first Append. So this
+        // X move spans both steps.
+        mySequence.Insert(0, target.DOMoveX(4, mySequence.Duration()).SetRelative());
+        mySequence.SetLoops(4, LoopType.Yoyo);
+    }
+}
