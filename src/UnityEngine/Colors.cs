@@ -72,7 +72,7 @@ namespace UnityEngine {
 		public static Color paleturquoise = new Color (0.6862745f , 0.9333333f , 0.9333333f);
 		public static Color lightcyan = new Color (0.8784314f , 1 , 1);
 		public static Color lightblue = new Color (0.6784314f , 0.8470588f , 0.9019608f);
-		public static Color lightsteelblue = new Color (0.6784314f , 0.8470588f , 0.9019608f);
+		public static Color lightsteelblue = new Color (0.6901961f , 0.7686275f , 0.8705882f);
 		public static Color turquoise = new Color (0.2509804f , 0.8784314f , 0.8156863f);
 		public static Color mediumturquoise = new Color (0.282353f , 0.8196079f , 0.8f);
 		/// <summary>

@@ -271,15 +271,15 @@ namespace ZombieTiktok
             count_human_style = new int[maxStage];
             int[] index = { 5, 10, 25, 35, 50, 65, 80 };
 
-            // The count starts at 3 and doubles as the index, so the first threshold checked is
-            // index[3] = 35. Stages 1-34 get 3, and the value stops at 7 from stage 80.
-            int hum_style = 3;
+            // The index walks the thresholds from the first; the count is 3 plus the thresholds
+            // passed, so stages 1-4 get 3, 5-9 get 4, and 80 on get 10.
+            int hum_style = 0;
             for (int i = 1; i <= maxStage; i++)
             {
                 if (hum_style < index.Length)
                     if (index[hum_style] == i)
                         hum_style++;
-                count_human_style[i - 1] = hum_style;
+                count_human_style[i - 1] = hum_style + 3;
             }
         }
 
