@@ -20,6 +20,8 @@ namespace UnityEngine
         internal static double time;
         public static bool quit;
 
+        public static List<GameObject> RootObjects() { return roots.Select(t => t.gameObject).ToList(); }
+
         internal static IEnumerable<GameObject> All()
         {
             var stack = new Stack<Transform>(roots.AsEnumerable().Reverse());
