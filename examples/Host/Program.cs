@@ -67,10 +67,14 @@ public static class Host
 
     static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
+    /// <summary>An active object; else, as a button wired to it in the scene would, a hidden one under a root.</summary>
     static GameObject Find(string path)
     {
         var go = GameObject.Find(path);
-        if (go == null) throw new ArgumentException("no active object " + path);
+        var parts = path.Split('/', 2);
+        foreach (var root in Engine.RootObjects())
+            if (go == null && parts.Length == 2 && root.name == parts[0]) go = root.transform.Find(parts[1])?.gameObject;
+        if (go == null) throw new ArgumentException("no object " + path);
         return go;
     }
 

@@ -155,7 +155,7 @@ namespace UnityEngine
             inFrame = true;
             foreach (var b in Behaviours())
                 if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
-            foreach (var b in Behaviours().Where(b => b.started).ToList())
+            foreach (var b in Behaviours().Where(b => b.started && b.enabled && b.gameObject.activeInHierarchy).ToList())
                 if (b.enabled && b.gameObject.activeInHierarchy && !b.IsDestroyed) Call(b, "Update");
             Resume(false);
             foreach (var g in Behaviours().OfType<UI.GridLayoutGroup>().ToList())
