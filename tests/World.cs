@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -37,13 +38,53 @@ static class World
     /// <summary>Runs host commands and returns what they printed.</summary>
     public static string Play(params string[] commands)
     {
+        return Capture(() => { foreach (var c in commands) Host.Execute(c); });
+    }
+
+    /// <summary>What the action printed: the sounds, scene loads and looks.</summary>
+    public static string Capture(Action action)
+    {
         var saved = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
-        try { foreach (var c in commands) Host.Execute(c); }
+        try { action(); }
         finally { Console.SetOut(saved); }
         return output.ToString();
     }
+
+    /// <summary>Base's saved data and tables as on a first start.</summary>
+    public static void Fresh()
+    {
+        PlayerPrefs.DeleteAll();
+        Base.MaxStage = 60;
+        Base.LastStage = 1;
+        Base.VolBGM = 0.2f;
+        Base.VolSFX = 1;
+        Base.Init();
+    }
+
+    /// <summary>The program's own saved data, beside it.</summary>
+    public static readonly string ProgramPrefs = System.IO.Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+
+    /// <summary>Starts the program at the lobby, types the commands and returns what it printed.</summary>
+    public static string Run(params string[] commands)
+    {
+        var start = new ProcessStartInfo("dotnet", "\"" + typeof(Host).Assembly.Location + "\" 1")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        using (var program = Process.Start(start))
+        {
+            foreach (var c in commands) program.StandardInput.WriteLine(c);
+            program.StandardInput.Close();
+            var output = program.StandardOutput.ReadToEnd();
+            program.WaitForExit();
+            return output;
+        }
+    }
+
+    public static string Text(string path) { return Find(path).GetComponent<UnityEngine.UI.Text>().text; }
 
     public static GameObject Find(string path) { return GameObject.Find(path); }
     public static PlayCore Core { get { return Find("Manager").GetComponent<PlayCore>(); } }
