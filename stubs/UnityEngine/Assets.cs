@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect;
-        public Sprite(string name, float width = 100, float height = 100) { this.name = name; rect = new Rect(0, 0, width, height); }
+        public Sprite(string name) { this.name = name; rect = new Rect(0, 0, 100, 100); }
     }
 
     public class AudioClip : Object
@@ -43,7 +43,7 @@ namespace UnityEngine
             get
             {
                 var s = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(size.x * s.x, size.y * s.y, 0));
+                return new Bounds { size = new Vector3(size.x * s.x, size.y * s.y, 0) };
             }
         }
     }

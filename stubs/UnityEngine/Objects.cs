@@ -60,7 +60,7 @@ namespace UnityEngine
         }
 
         public bool activeSelf { get { return active; } }
-        public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value)
         {
@@ -179,7 +179,7 @@ namespace UnityEngine
         public void SetAsFirstSibling() { Siblings.Remove(this); Siblings.Insert(0, this); }
         public void SetAsLastSibling() { Siblings.Remove(this); Siblings.Add(this); }
 
-        public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
+        internal Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 
         public Vector3 position
         {
