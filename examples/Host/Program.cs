@@ -44,7 +44,7 @@ public static class Host
                 default: Console.WriteLine(Usage); return;
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+        catch (Exception e)
         {
             Console.WriteLine(e.Message);
             Console.WriteLine(Usage);
