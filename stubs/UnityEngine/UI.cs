@@ -1,5 +1,4 @@
 // Plain stand-in for the Unity engine's UI (UnityEngine.UI): graphics, text, images, sliders and the grid layout.
-using System;
 
 namespace UnityEngine.UI
 {
