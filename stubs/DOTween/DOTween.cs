@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
     public enum LoopType { Restart, Yoyo, Incremental }
     public enum Ease { Linear, OutQuad, OutQuint, OutCirc }
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum LogBehaviour { ErrorsOnly }
     public enum AutoPlay { None, All }
     public delegate void TweenCallback();
     public delegate T DOGetter<out T>();
