@@ -174,8 +174,8 @@ public static class Scenes
             .Concat(Sprites("zombie_", Base.MAX_ZOMBIE_STYLE)).Concat(deck.Select(n => new Sprite(n))).ToArray();
 
         Picture("Roof", canvas, "house_roof");
-        Picture("Blood", canvas, "blood").gameObject.SetActive(false);
-        Picture("Blood2", canvas, "blood2").gameObject.SetActive(false);
+        Hidden(Picture("Blood", canvas, "blood").gameObject);
+        Hidden(Picture("Blood2", canvas, "blood2").gameObject);
         var aim = Node("Aim", canvas);
         for (int i = 0; i < 4; i++) Hidden(Picture("aim", aim, "aim").gameObject);
         var bombs = Node("Bombs", canvas);
