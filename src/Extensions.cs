@@ -12,13 +12,13 @@ public static class Extensions
 
 		int n = list.Count;
 		while(1 < n){
-			byte[] box = new byte[1];
-			// Rejection keeps k uniform. For n = 10 the limit is 10 * 25 = 250, so bytes 0..249
-			// are kept and each residue appears 25 times.
+			byte[] box = new byte[4];
+			// Rejection keeps k uniform: only values below the largest multiple of n that fits in
+			// four bytes are kept, so each residue appears equally often, for any list length.
 			do provider.GetBytes(box);
-			while(!(box[0] < n * (System.Byte.MaxValue / n)));
+			while(!(System.BitConverter.ToUInt32(box, 0) < n * (System.UInt32.MaxValue / n)));
 
-			int k = (box[0] % n);
+			int k = (int)(System.BitConverter.ToUInt32(box, 0) % n);
 			// Position n is now final, and later swaps only touch indices below it.
 			n--;
 
@@ -37,12 +37,12 @@ public static class Extensions
 		int n = list.Length;
 
 		while(1 < n){
-			byte[] box = new byte[1];
+			byte[] box = new byte[4];
 
 			do provider.GetBytes(box);
-			while(!(box[0] < n * (System.Byte.MaxValue / n)));
+			while(!(System.BitConverter.ToUInt32(box, 0) < n * (System.UInt32.MaxValue / n)));
 
-			int k = (box[0] % n);
+			int k = (int)(System.BitConverter.ToUInt32(box, 0) % n);
 			n--;
 
 			int value = list[k];

@@ -8,7 +8,7 @@ public class SpriteGrid : MonoBehaviour
 	/// </summary>
 	[Range(0f,2f)]
 	public float spacing;
-	public int row;
+	public int row = 1;
 	[Range(0.1f,2f)]
 	public float scale = 1.0f;
 
@@ -37,7 +37,7 @@ public class SpriteGrid : MonoBehaviour
 		if (e == 0)
 			return;
 
-		// row must not be zero. col counts only full rows, by integer division.
+		// row must not be zero; it starts at 1. col counts only full rows, by integer division.
 		int col = e / row;
 
 		float x = 0f;

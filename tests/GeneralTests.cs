@@ -79,6 +79,12 @@ public class GeneralTests
         Assert.NotEqual(items, shuffled);
         Assert.True(shuffled.Exist(29));
         Assert.False(shuffled.Exist(30));
+        // Longer than 255: the rejection limit must not fall to zero and spin forever.
+        var longList = Enumerable.Range(0, 300).ToList();
+        var longArray = longList.ToArray();
+        Assert.True(System.Threading.Tasks.Task.Run(() => { longList.shuffle(); longArray.shuffle<int>(); }).Wait(5000));
+        Assert.Equal(Enumerable.Range(0, 300), longList.OrderBy(i => i));
+        Assert.Equal(Enumerable.Range(0, 300), longArray.OrderBy(i => i));
     }
 
     [Fact]
@@ -149,6 +155,11 @@ public class GeneralTests
         Engine.Frame();
         Near(new Vector3(0, 1.25f, 0), grid.transform.GetChild(4).localPosition);
         Near(new Vector3(2, 2, 1), grid.transform.GetChild(6).localScale);
+        // Added with row left as it starts: one column instead of a division by zero.
+        var column = new GameObject("Column").AddComponent<SpriteGrid>();
+        for (int i = 0; i < 2; i++) new GameObject("Cell").AddComponent<Collider2D>().transform.SetParent(column.transform);
+        column.Reset();
+        Near(new Vector3(0, 0.5f, 0), column.transform.GetChild(1).localPosition);
     }
 
     [Fact]

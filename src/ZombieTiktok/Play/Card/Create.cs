@@ -160,7 +160,7 @@ public class Create : MonoBehaviour
         //경찰
         for (int i=0; i<Base.Count_cop; i++)
         {
-            int a = rdmCop[i % Base.Count_cop];
+            int a = rdmCop[i % 4];
 
             for(int j=0; j<2; j++)
             {
