@@ -230,20 +230,20 @@ namespace ZombieTiktok
             count_time = new int[maxStage];
             int[] index = { 5, 25, 30, 70 };
 
-            int second = 0;
+            int step = 0;
             for (int i = 1; i <= maxStage; i++)
             {
-                if (second < index.Length)
-                    if (index[second] == i)
-                        second++;
+                if (step < index.Length)
+                    if (index[step] == i)
+                        step++;
 
                 // Step 3 uses base 25, giving 55 rather than 60.
-                if (second == 3)
+                if (step == 3)
                 {
-                    count_time[i - 1] = second * 10 + 25;
+                    count_time[i - 1] = step * 10 + 25;
                     continue;
                 }
-                count_time[i - 1] = second * 10 + 30;
+                count_time[i - 1] = step * 10 + 30;
             }
         }
 

@@ -24,7 +24,7 @@ namespace ZombieTiktok.Lobby
 		/// <summary>
 		/// Not read anywhere in this class.
 		/// </summary>
-		private int[] STAGE_TURTORIAL = new int[]{1,5,10,45};
+		private int[] STAGE_TUTORIAL = new int[]{1,5,10,45};
 		private bool isMain = true;
 
 		public Sound sound

@@ -14,7 +14,7 @@ public class PlayCore : MonoBehaviour
     House house;
     Clear clear;
 
-    DOTweenAnimation[] asd;
+    DOTweenAnimation[] nightTween;
 
     public Combo combo;
     /// <summary>
@@ -47,7 +47,7 @@ public class PlayCore : MonoBehaviour
     public GameObject player { get; set; }
     public GameObject bunkerDoor { get; set; }
 
-    public UnityEngine.Vector3 POS_DOOR { get; set; }
+    public Vector3 POS_DOOR { get; set; }
 
     public int[] listHouse { get; set; }
 
@@ -73,11 +73,11 @@ public class PlayCore : MonoBehaviour
         objGameover = GameObject.Find("GameOver").transform.GetChild(0).gameObject;
         quit = GameObject.Find("Quit").transform.GetChild(0).gameObject;
         
-        Transform bombs2 = GameObject.Find("Bombs").transform;
-        bombs = new Transform[bombs2.childCount];
-        for (int i=0; i<bombs2.childCount; i++)
+        Transform bombParent = GameObject.Find("Bombs").transform;
+        bombs = new Transform[bombParent.childCount];
+        for (int i=0; i<bombParent.childCount; i++)
         {
-            bombs[i] = bombs2.GetChild(i);
+            bombs[i] = bombParent.GetChild(i);
         }
 
         for (int i=0; i<20; i++)
@@ -92,10 +92,10 @@ public class PlayCore : MonoBehaviour
 
         combo = new Combo();
 
-        asd = new DOTweenAnimation[3];
-        asd[0] = GameObject.Find("Canvas").transform.FindChild("BG").GetComponent<DOTweenAnimation>();
-        asd[1] = GameObject.Find("Canvas").transform.FindChild("Panel Left").FindChild("Panel").FindChild("BG").GetComponent<DOTweenAnimation>();
-        asd[2] = player.GetComponent<DOTweenAnimation>();
+        nightTween = new DOTweenAnimation[3];
+        nightTween[0] = GameObject.Find("Canvas").transform.FindChild("BG").GetComponent<DOTweenAnimation>();
+        nightTween[1] = GameObject.Find("Canvas").transform.FindChild("Panel Left").FindChild("Panel").FindChild("BG").GetComponent<DOTweenAnimation>();
+        nightTween[2] = player.GetComponent<DOTweenAnimation>();
     }
 
     void Start()
@@ -185,9 +185,9 @@ public class PlayCore : MonoBehaviour
         sound.ChangeBGM("bgm_night", false);
         zombie.SetActive(true);
 
-        for(int i=0; i<asd.Length; i++)
+        for(int i=0; i<nightTween.Length; i++)
         {
-            asd[i].DOPlay();
+            nightTween[i].DOPlay();
         }
 
         blood2.SetActive(true);
