@@ -74,7 +74,7 @@ public class House : MonoBehaviour
 
         // Offsets from the board centre in card units; a full-width house (ROW 9, X 0) sits at x
         // 0.
-        transform.localPosition = new Vector3((ROW - 9)/2f + X, (COL - 6)/2f + Y, 0f) * DISTANCE;
+        transform.localPosition = new Vector3((ROW - MAX_X)/2f + X, (COL - MAX_Y)/2f + Y, 0f) * DISTANCE;
 
         roof.position = sprWall.rectTransform.position;
         sprWall.rectTransform.sizeDelta = new Vector2(SIZE_WALL * (ROW-1) + ORIGIN_DIMEN_WALL, 
@@ -95,7 +95,7 @@ public class House : MonoBehaviour
             {
                 // Converts grid position to a board index with 9 cards per row; with ROW 3, COL 3,
                 // X 2, Y 3 the first row gives 29, 30, 31.
-                int a = ((Y + j) * 9) + (i + X);
+                int a = ((Y + j) * MAX_X) + (i + X);
                 p[n++] = a;
             }
         }

@@ -25,8 +25,8 @@ public class Rescue : MonoBehaviour
         atlas = GetComponent<Atlas>();
 
         //인류, 응급카드별 체크 배열
-        countHuman = new int[11];
-        countCop = new int[4];
+        countHuman = new int[Base.MAX_HUMAN_STYLE];
+        countCop = new int[Base.MAX_COP_STYLE];
     }
 
     //구조카드에 체크

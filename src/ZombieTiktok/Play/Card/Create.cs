@@ -21,7 +21,7 @@ public class Create : MonoBehaviour
 
     int[,] ID_ITEM = {{403, 404, 405},{406, 407, 408}};
     string[,] SPRITE_NAME = {{"item_dog", "item_radio", "item_meal"},{"item_nuclear", "item_helicopter", "item_tank"}};
-    string[,] TYPE_NAME = {{"DOG", "RADIO", "MEAL"},{"NUCLEAR", "HELICOPTER", "TANK"}};
+    string[,] TYPE_NAME = {{Type.DOG, Type.RADIO, Type.MEAL},{Type.NUCLEAR, Type.HELICOPTER, Type.TANK}};
 
     void Awake()
     {
@@ -102,7 +102,7 @@ public class Create : MonoBehaviour
 
         //인류에서 무작위로 나올 카드 (11종류)
         List<int> rdmHuman = new List<int>();
-        for (int i=1; i<=11; i++)
+        for (int i=1; i<=Base.MAX_HUMAN_STYLE; i++)
         {
             rdmHuman.Add(i);
         }
@@ -110,7 +110,7 @@ public class Create : MonoBehaviour
 
         //구조카드에서 무작위로 나올 카드 (4종류)
         List<int> rdmCop = new List<int>();
-        for (int i=1; i<=4; i++)
+        for (int i=1; i<=Base.MAX_COP_STYLE; i++)
         {
             rdmCop.Add(i);
         }
@@ -118,7 +118,7 @@ public class Create : MonoBehaviour
 
         //좀비카드에서 무작위로 나올 카드 (5종류)
         List<int> rdmZombie = new List<int>();
-        for (int i=1; i<=5; i++)
+        for (int i=1; i<=Base.MAX_ZOMBIE_STYLE; i++)
         {
             rdmZombie.Add(i);
         }
@@ -148,7 +148,7 @@ public class Create : MonoBehaviour
                 // Rescue.Check decodes it with id / 100 and id % 100.
                 tCard.ID = 100 + a;
                 tCard.SetSprite("human_" + a.ToString("00"));
-                tCard.TYPE = "HUMAN";
+                tCard.TYPE = Type.HUMAN;
 
                 cards.card_human.Add(tCard);
             }
@@ -160,14 +160,14 @@ public class Create : MonoBehaviour
         //경찰
         for (int i=0; i<Base.Count_cop; i++)
         {
-            int a = rdmCop[i % 4];
+            int a = rdmCop[i % Base.MAX_COP_STYLE];
 
             for(int j=0; j<2; j++)
             {
                 PopListCard();
                 tCard.ID = 200 + a;
                 tCard.SetSprite("cop_" + a.ToString("00"));
-                tCard.TYPE = "COP";
+                tCard.TYPE = Type.COP;
 
                 cards.card_human.Add(tCard);
             }
@@ -180,14 +180,14 @@ public class Create : MonoBehaviour
         for (int i=0; i<Base.Count_zombie; i++)
         {
             // Wraps over the five zombie styles, so more than five zombie pairs repeat styles.
-            int a = rdmZombie[i % 5];
+            int a = rdmZombie[i % Base.MAX_ZOMBIE_STYLE];
 
             for(int j=0; j<2; j++)
             {
                 PopListCard();
                 tCard.ID = 300 + a;
                 tCard.SetSprite("zombie_" + a.ToString("00"));
-                tCard.TYPE = "ZOMBIE";
+                tCard.TYPE = Type.ZOMBIE;
 
                 cards.card_zombie.Add(tCard);
             }
@@ -224,7 +224,7 @@ public class Create : MonoBehaviour
                 tCard = cards.card[houseCard[j]];
                 tCard.ID = 401;
                 tCard.SetSprite("door");
-                tCard.TYPE = "DOOR";
+                tCard.TYPE = Type.DOOR;
 
                 listCard.Remove(houseCard[j]);
                 cards.card_Door[j] = tCard;
@@ -236,7 +236,7 @@ public class Create : MonoBehaviour
                 tCard = cards.card[listC4[j]];
                 tCard.ID = 402;
                 tCard.SetSprite("item_c4");
-                tCard.TYPE = "C4";
+                tCard.TYPE = Type.C4;
 
                 // Removing bombs and doors from listCard keeps them out of the pair assignment
                 // that follows.
