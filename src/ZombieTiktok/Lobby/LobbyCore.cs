@@ -142,8 +142,7 @@ namespace ZombieTiktok.Lobby
 		{
 			// The button's sibling index picks the tutorial, so buttons must be ordered like
 			// children "1".."5".
-			int nTutor = _transform.GetSiblingIndex();
-			curTutor = nTutor;
+			curTutor = _transform.GetSiblingIndex();
 			tutorials[curTutor].SetActive(true);
 		}
 

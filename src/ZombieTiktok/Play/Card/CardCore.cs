@@ -82,36 +82,35 @@ namespace ZombieTiktok.Play.Card
 			for(int i=0; i<TOTAL_CARD; i++)
 			{
 				List<int> list = new List<int>();
-				int num = i;
 				int aux;
 
-				aux = num - n - 1;
+				aux = i - n - 1;
 				for(int j=0; j<3; j++)
 				{
 					// The row test stops wrap-around, so the column edges get no neighbours from
 					// the next row.
-					if(0 <= aux && aux / n == num / n - 1)
+					if(0 <= aux && aux / n == i / n - 1)
 					{
 						list.Add(aux);
 					} 
 					aux++;
 				}
-				aux = num + 1;
-				if(aux < TOTAL_CARD && aux / n == num / n)
+				aux = i + 1;
+				if(aux < TOTAL_CARD && aux / n == i / n)
 				{
 					list.Add(aux);
 				}
-				aux = num + n + 1;
+				aux = i + n + 1;
 				for(int j=0; j<3; j++)
 				{
-					if(aux < TOTAL_CARD && aux / n == num / n + 1)
+					if(aux < TOTAL_CARD && aux / n == i / n + 1)
 					{
 						list.Add(aux);
 					}
 					aux--;
 				}
-				aux = num -1;
-				if(0 <= aux && aux / n == num / n)
+				aux = i -1;
+				if(0 <= aux && aux / n == i / n)
 				{
 					list.Add(aux);
 				}
@@ -119,13 +118,13 @@ namespace ZombieTiktok.Play.Card
 				// 집 or 길
 				for(int j = list.Count-1; 0 <= j; j--)
 				{
-					if(card[list[j]].isHouse != card[num].isHouse)
+					if(card[list[j]].isHouse != card[i].isHouse)
 					{
 						list.RemoveAt(j);
 					}
 				}
 
-				nears.Add(num, list);
+				nears.Add(i, list);
 			}
 		}
 		

@@ -52,7 +52,7 @@ public class Create : MonoBehaviour
         {
             // The template is active only during this loop so every clone starts active with it;
             // it is switched off again afterwards so the template itself never shows on the board.
-            Transform cardClone = Instantiate(CARD) as Transform;
+            Transform cardClone = Instantiate(CARD);
 
             //복사된 카드오브젝트를 게임보드의 하위로 들어가게한다
             cardClone.SetParent(transform);
