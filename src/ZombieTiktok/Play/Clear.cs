@@ -19,7 +19,7 @@ public class Clear : MonoBehaviour
     /// </summary>
     public float ELAPSED = 0.001f;
     Coroutine c;
-    const float T = 0.05f;
+    const float TICK = 0.05f;
 
     void Awake()
     {
@@ -41,7 +41,7 @@ public class Clear : MonoBehaviour
         .OnComplete(() => { 
             core.sound.PlaySnd("card away");
             core.player.transform.DOMove(core.POS_DOOR, 0.9f).SetEase(Ease.OutQuint).Play();
-            core.player.transform.DOScale(T, 0.6f).OnComplete(() =>
+            core.player.transform.DOScale(0.05f, 0.6f).OnComplete(() =>
             {
                 txt[0].text = core.score.ToString();
                 txt[1].text = ((int)core.time).ToString();
@@ -76,7 +76,7 @@ public class Clear : MonoBehaviour
     {
         while(true)
         {
-            yield return new WaitForSeconds(T);
+            yield return new WaitForSeconds(TICK);
             core.sound.PlaySnd("pointCount");
         }
     }

@@ -110,11 +110,11 @@ namespace ZombieTiktok.Play.Card
 			});
 
 			// When right pair
-			tween.Add("big", transform.DOScale(DUR_BIG, DUR_BIG));
+			tween.Add("big", transform.DOScale(0.5f, DUR_BIG));
 			tween["big"].SetRelative().OnComplete(Away);
 
 			// Disappear
-			tween.Add("small", transform.DOScale(DELAY_COMPARE, DUR_AWAY));
+			tween.Add("small", transform.DOScale(0.2f, DUR_AWAY));
 			tween.Add("away", transform.DOMove(core.POS_DOOR, DUR_AWAY));
 			tween["away"].OnComplete(()=>
 			{
